@@ -43,6 +43,7 @@ public class LevelTarget : BaseMenu
 		SoundManager.Instance.Play_OneShot (SoundManager.Instance.buttonclick);
 		MenuManager.Instance.PopMenu ();
 		MenuManager.Instance.PopMenu ();
+		MenuManager.Instance.PopMenu ();
 
 	}
 

@@ -1,0 +1,71 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Opens and closes the menus: one prefab a state, the open ones kept on a stack with the current
+/// one on top.
+/// </summary>
+public class MenuManager : MonoBehaviour
+{
+	public BaseMenu[] menus;
+	public NavigationManager navigationManager = new NavigationManager ();
+	Stack stack = new Stack ();
+
+	static private MenuManager _Instance;
+
+	public static MenuManager Instance {
+		get {
+			if (_Instance == null) {
+				_Instance = FindObjectOfType<MenuManager>();
+			}
+			return _Instance;
+		}
+	}
+
+	void Awake ()
+	{
+		navigationManager.navigationStacks.Add ("menus", stack);
+	}
+
+	void Start ()
+	{
+		PushMenu (GameManager.GameState.MainMenu);
+	}
+
+	public void PushMenu (GameManager.GameState state)
+	{
+		foreach (BaseMenu menu in menus) {
+			if (menu.state == state) {
+				stack.Push (Instantiate (menu, transform));
+			}
+		}
+
+		// The previous states are the first three menus beneath the top that are not popups.
+		GameManager.GameState[] states = new GameManager.GameState[4];
+		int count = 0;
+		foreach (BaseMenu menu in stack) {
+			if (count == 0 || !menu.isPopup && count < states.Length) {
+				states [count++] = menu.state;
+			}
+		}
+		GameManager.Instance.currentState = states [0];
+		GameManager.Instance.previousState = states [1];
+		GameManager.Instance.previousState2 = states [2];
+		GameManager.Instance.previousState3 = states [3];
+	}
+
+	public void PopMenu ()
+	{
+		Destroy (((BaseMenu)stack.Pop ()).gameObject);
+		// The previous states stay: the restart buttons pop the level's menus and then read the
+		// level screen from them.
+		GameManager.Instance.currentState = ((BaseMenu)stack.Peek ()).state;
+	}
+
+	public void PopMenuToState (GameManager.GameState state)
+	{
+		while (GameManager.Instance.currentState != state) {
+			PopMenu ();
+		}
+	}
+}
