@@ -59,7 +59,7 @@ public class HUD : BaseMenu
 	{
 		// Customer count and time per customer come from whichever level screen was opened before
 		// this one; Gameplay supplies no time, so customerTime keeps its prior value.
-		switch (GameManager.Instance.previousState3) {
+		switch (GameManager.Instance.previousState) {
 			case GameManager.GameState.ATM:
 			customers = ATM.Instance.customers;
 			customerTime = ATM.Instance.customerTime;
@@ -97,6 +97,7 @@ public class HUD : BaseMenu
 
 		isPlaying = false;
 		
+		StopCoroutine ("Timer");
 		StartCoroutine ("Timer");
 	}
 
@@ -108,7 +109,7 @@ public class HUD : BaseMenu
 		// Each customer adds its remaining fraction scaled to 100 divided by the level's customer
 		// count, so a full level totals at most 100. Example: 5 customers each served at 0.8 fill
 		// gives 5 × 16 = 80.
-		timeTaken += (timerBar.fillAmount * 100) / customers;
+		timeTaken += (timerBar.fillAmount * 100) / customersServed;
 		GameManager.Instance.SetScore (timeTaken);
 
 		timer.SetActive (false);

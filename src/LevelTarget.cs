@@ -59,6 +59,8 @@ public class LevelTarget : BaseMenu
 	public void BuyPowerUpButtonCallBack(int powerUp)
 	{
 		SoundManager.Instance.Play_OneShot (SoundManager.Instance.candy);
+		// True selects the coins message of InsufficientCurrency.
+		GameManager.Instance.hasSufficientCoins = true;
 		switch (powerUp)
 		{
 		case 1:

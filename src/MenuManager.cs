@@ -36,29 +36,37 @@ public class MenuManager : MonoBehaviour
 	{
 		foreach (BaseMenu menu in menus) {
 			if (menu.state == state) {
+				if (!menu.isPopup) {
+					SetPreviousStates ();
+				}
 				stack.Push (Instantiate (menu, transform));
 			}
 		}
+		GameManager.Instance.currentState = ((BaseMenu)stack.Peek ()).state;
+	}
 
-		// The previous states are the first three menus beneath the top that are not popups.
-		GameManager.GameState[] states = new GameManager.GameState[4];
+	/// <summary>
+	/// The previous states are the first three menus beneath a new one that are not popups. Popups
+	/// and pops leave them, since the restart buttons pop the level's menus and then read the level
+	/// screen from them.
+	/// </summary>
+	void SetPreviousStates ()
+	{
+		GameManager.GameState[] states = new GameManager.GameState[3];
 		int count = 0;
 		foreach (BaseMenu menu in stack) {
-			if (count == 0 || !menu.isPopup && count < states.Length) {
+			if (!menu.isPopup && count < states.Length) {
 				states [count++] = menu.state;
 			}
 		}
-		GameManager.Instance.currentState = states [0];
-		GameManager.Instance.previousState = states [1];
-		GameManager.Instance.previousState2 = states [2];
-		GameManager.Instance.previousState3 = states [3];
+		GameManager.Instance.previousState = states [0];
+		GameManager.Instance.previousState2 = states [1];
+		GameManager.Instance.previousState3 = states [2];
 	}
 
 	public void PopMenu ()
 	{
 		Destroy (((BaseMenu)stack.Pop ()).gameObject);
-		// The previous states stay: the restart buttons pop the level's menus and then read the
-		// level screen from them.
 		GameManager.Instance.currentState = ((BaseMenu)stack.Peek ()).state;
 	}
 

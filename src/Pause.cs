@@ -21,6 +21,7 @@ public class Pause : BaseMenu
 	{
 		SoundManager.Instance.Play_OneShot (SoundManager.Instance.buttonclick);
 		Time.timeScale = 1;
+		SoundManager.Instance.RaiseVolume ();
 		MenuManager.Instance.PopMenu ();
 	}
 	/// <summary>
@@ -42,7 +43,8 @@ public class Pause : BaseMenu
 		SoundManager.Instance.Play_OneShot (SoundManager.Instance.buttonclick);
 
 		MenuManager.Instance.PopMenu ();
-		// Two pops remove Pause and the level screens before rebuilding.
+		// Three pops remove Pause, the HUD and the level screen before rebuilding.
+		MenuManager.Instance.PopMenu ();
 		MenuManager.Instance.PopMenu ();
 
 		if (GameManager.Instance.previousState2 == GameManager.GameState.ATM || GameManager.Instance.previousState2 == GameManager.GameState.Shopping) {

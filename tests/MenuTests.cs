@@ -117,13 +117,13 @@ public class MenuTests : Play
 	{
 		Start ("MainMenu PlayButtonClicked", "ModeSelection ModeButtonClicked 1", "LevelSelection LevelButtonClicked 0");
 		GameManager game = GameManager.Instance;
-		Assert.Equal (new[] { GameManager.GameState.LevelTarget, GameManager.GameState.HUD, GameManager.GameState.ATM, GameManager.GameState.LevelSelection },
+		Assert.Equal (new[] { GameManager.GameState.LevelTarget, GameManager.GameState.ATM, GameManager.GameState.LevelSelection, GameManager.GameState.ModeSelection },
 			new[] { game.currentState, game.previousState, game.previousState2, game.previousState3 });
 		Run ("LevelTarget PlayButtonClicked", "HUD PauseButtonCallBack", "Pause RateUsClicked");
-		Assert.Equal (new[] { GameManager.GameState.RateUs, GameManager.GameState.Pause, GameManager.GameState.HUD, GameManager.GameState.ATM },
+		Assert.Equal (new[] { GameManager.GameState.RateUs, GameManager.GameState.HUD, GameManager.GameState.ATM, GameManager.GameState.LevelSelection },
 			new[] { game.currentState, game.previousState, game.previousState2, game.previousState3 });
 		Run ("RateUs NoClicked", "Pause HomeClicked");
-		Assert.Equal (new[] { GameManager.GameState.MainMenu, GameManager.GameState.Pause, GameManager.GameState.HUD, GameManager.GameState.ATM },
+		Assert.Equal (new[] { GameManager.GameState.MainMenu, GameManager.GameState.HUD, GameManager.GameState.ATM, GameManager.GameState.LevelSelection },
 			new[] { game.currentState, game.previousState, game.previousState2, game.previousState3 });
 	}
 
