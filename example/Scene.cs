@@ -93,6 +93,7 @@ public static class Scene
 				token.positions [i].localPosition = new Vector3 (0, -100 * i, 0);
 				token.tokenButtons [i].interactable = false;
 				token.customers [i].AddComponent<Text> ().text = "customer " + (i + 1);
+				token.customers [i].AddComponent<Animator> ();
 				if (i < services.Length) {
 					token.activities [i].AddComponent<Text> ().text = services [i];
 				}

@@ -217,7 +217,7 @@ namespace UnityEngine
 	/// </summary>
 	public static class Engine
 	{
-		public const float frameTime = 0.05f;
+		public const float frameTime = 0.02f;
 		internal static List<MonoBehaviour> live = new List<MonoBehaviour> (), pending = new List<MonoBehaviour> ();
 		internal static List<Routine> routines = new List<Routine> ();
 		static double now;
@@ -243,7 +243,8 @@ namespace UnityEngine
 			foreach (Routine routine in routines.ToArray ()) {
 				if (routine.owner.destroyed || !routine.invoke && !routine.owner.gameObject.activeInHierarchy)
 					routines.Remove (routine);
-				else if (routine.wake <= now && routines.Contains (routine))
+				// Frames of 0.02f add up to a hair less than a wait: that is not a frame late.
+				else if (routine.wake <= now + 1e-4 && routines.Contains (routine))
 					Step (routine);
 			}
 			// Scripts that came alive late in the frame start before the next one.

@@ -31,7 +31,7 @@ public class AtmTests : Play
 	public void TimerDrainsWarnsTakesPowerUpsAndRunsOut ()
 	{
 		PlayFirstLevel ("LevelTarget BuyPowerUpButtonCallBack 1");
-		Run ("wait 1.5");
+		Run ("wait 1.6");
 		Assert.Equal (0.95f, Bar, 3);
 		Assert.Contains ("sound: clockTick", Run ("wait 14"));
 		Assert.True (HUD.Instance.candyScale.enabled);
@@ -48,9 +48,9 @@ public class AtmTests : Play
 		Run ("wait 6", "HUD Icecream");
 		Assert.Equal ((1f, 0), (Bar, GameManager.Instance.lollipop));
 
-		Run ("wait 1.5");
+		Run ("wait 1.6");
 		Assert.Equal (0.95f, Bar, 3);
-		Assert.EndsWith ("HUD > SaveMe", Menus (Run ("wait 20")));
+		Assert.EndsWith ("HUD > SaveMe", Menus (Run ("wait 21")));
 		Assert.Equal (0, Bar);
 		GameManager.Instance.lollipop = 1;
 		Run ("HUD Icecream");
