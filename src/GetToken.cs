@@ -119,6 +119,7 @@ public class GetToken : BaseMenu
     public void slipMove()
     {
         SoundManager.Instance.Play_OneShot(SoundManager.Instance.cashDragTwo);
+        tokenSlip.GetComponent<Button>().interactable = false;
         tokenSlip.GetComponent<TransitionMove>().playForward();
         // The 2 s delay lets the slip's slide-away transition play before the customer is hidden
         // and the menu is popped.

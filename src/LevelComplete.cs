@@ -37,6 +37,7 @@ public class LevelComplete : BaseMenu
 
 		switch (GameManager.Instance.previousState2) {
 		case GameManager.GameState.ATM:
+		case GameManager.GameState.Shopping:
 			// Only the newest unlocked level advances progress; replaying an earlier level keeps
 			// its record.
 			if (GameManager.Instance.currentLevel == GameManager.Instance.level) 
@@ -48,6 +49,7 @@ public class LevelComplete : BaseMenu
 			}
 			break;
 		case GameManager.GameState.Gameplay:
+		case GameManager.GameState.TokenSelection:
 			if (GameManager.Instance.currentLevel == GameManager.Instance.levelTwo) 
 			{
 				GameManager.Instance.levelTwo++;

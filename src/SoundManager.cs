@@ -112,7 +112,8 @@ public class SoundManager : MonoBehaviour
 	public void Play_Loop(AudioClip clip)
 	{
 		loop.Stop();
-		loop.PlayOneShot(clip);
+		loop.clip = clip;
+		loop.Play();
 	}
 
 	/// <summary>

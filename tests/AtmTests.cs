@@ -33,7 +33,7 @@ public class AtmTests : Play
 		PlayFirstLevel ("LevelTarget BuyPowerUpButtonCallBack 1");
 		Run ("wait 1.6");
 		Assert.Equal (0.95f, Bar, 3);
-		Assert.Contains ("sound: clockTick", Run ("wait 14"));
+		Assert.Contains ("music: clockTick", Run ("wait 14"));
 		Assert.True (HUD.Instance.candyScale.enabled);
 		Assert.False (HUD.Instance.lollipopScale.enabled);
 

@@ -80,6 +80,7 @@ public class CounterTests : Play
 		Assert.True (token.tokenSlip.GetComponent<UnityEngine.UI.Button> ().interactable);
 
 		Assert.EndsWith ("TokenSelection", Menus (Run ("TokenSelection slipMove", "wait 1.9")));
+		Assert.False (token.tokenSlip.GetComponent<UnityEngine.UI.Button> ().interactable);
 		Assert.EndsWith ("Gameplay > HUD", Menus (Run ("wait 0.1")));
 		Assert.True (Counter.token.activeSelf);
 	}

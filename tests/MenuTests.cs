@@ -90,7 +90,7 @@ public class MenuTests : Play
 		sound.Play_OneShot (sound.beep);
 		sound.UnMuteSounds ();
 		sound.Play_OneShot (sound.bellRing);
-		Assert.Equal ("sound: poof\nsound: uiPop\nsound: clockTick\nmusic: gameplayTwo\nsound: bellRing\n", output.ToString ());
+		Assert.Equal ("sound: poof\nsound: uiPop\nmusic: clockTick\nmusic: gameplayTwo\nsound: bellRing\n", output.ToString ());
 		sound.LowerVolume ();
 		Assert.Equal (new[] { 0.3f, 0.2f, 0.2f, 0.2f }, new[] { sound.bgm.volume, sound.oneshot.volume, sound.oneshot2.volume, sound.loop.volume });
 		sound.RaiseVolume ();
