@@ -34,7 +34,6 @@ public class DragableItems : MonoBehaviour, IDragHandler, IBeginDragHandler, IEn
 
     public void OnEndDrag(PointerEventData eventData)
     {
-        var recPos = GetComponent<RectTransform>().localPosition;
         GetComponent<RectTransform>().localPosition = startPosition;
     }
 
