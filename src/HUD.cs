@@ -103,9 +103,7 @@ public class HUD : BaseMenu
 
 	public void StopTimer()
 	{
-		SoundManager.Instance.loop.Stop
-
-		();
+		SoundManager.Instance.loop.Stop ();
 		// Each customer adds its remaining fraction scaled to 100 divided by the level's customer
 		// count, so a full level totals at most 100. Example: 5 customers each served at 0.8 fill
 		// gives 5 × 16 = 80.
