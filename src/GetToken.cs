@@ -26,42 +26,42 @@ public class GetToken : BaseMenu
         if (Gameplay.Instance.openAccount)
         {
             activities[0].SetActive(true);
-            activities[0].transform.localPosition = new Vector3(positions[count].localPosition.x,positions[count].localPosition.y,positions[count].localPosition.z);  
+            activities[0].transform.localPosition = positions[count].localPosition;
             count += 1;
             tokenButtons[0].interactable = true;
         }
         if (Gameplay.Instance.collectCard)
         {
             activities[1].SetActive(true);
-            activities[1].transform.localPosition = new Vector3(positions[count].localPosition.x,positions[count].localPosition.y,positions[count].localPosition.z);  
+            activities[1].transform.localPosition = positions[count].localPosition;
             count += 1;
             tokenButtons[1].interactable = true;
         }
         if (Gameplay.Instance.cashDeposit)
         {
             activities[2].SetActive(true);
-            activities[2].transform.localPosition = new Vector3(positions[count].localPosition.x,positions[count].localPosition.y,positions[count].localPosition.z);  
+            activities[2].transform.localPosition = positions[count].localPosition;
             count += 1;
             tokenButtons[2].interactable = true;
         }
         if (Gameplay.Instance.chequeCash)
         {
             activities[3].SetActive(true);
-            activities[3].transform.localPosition = new Vector3(positions[count].localPosition.x,positions[count].localPosition.y,positions[count].localPosition.z);  
+            activities[3].transform.localPosition = positions[count].localPosition;
             count += 1;
             tokenButtons[3].interactable = true;
         }
         if (Gameplay.Instance.balanceInquiry)
         {
             activities[4].SetActive(true);
-            activities[4].transform.localPosition = new Vector3(positions[count].localPosition.x,positions[count].localPosition.y,positions[count].localPosition.z);  
+            activities[4].transform.localPosition = positions[count].localPosition;
             count += 1;
             tokenButtons[4].interactable = true;
         }
         if (Gameplay.Instance.utilityBills)
         {
             activities[5].SetActive(true);
-            activities[5].transform.localPosition = new Vector3(positions[count].localPosition.x,positions[count].localPosition.y,positions[count].localPosition.z);  
+            activities[5].transform.localPosition = positions[count].localPosition;
             count += 1;
             tokenButtons[5].interactable = true;
         }
@@ -78,7 +78,7 @@ public class GetToken : BaseMenu
     {
         SoundManager.Instance.Play_OneShot(SoundManager.Instance.activityCheck);
         tokenButtons[token].interactable = false;
-        tickArry[token].gameObject.SetActive(true);
+        tickArry[token].SetActive(true);
         counter++;
         // Counts ticks rather than which buttons were pressed; each button disables itself once
         // pressed, so a service cannot be counted twice.
